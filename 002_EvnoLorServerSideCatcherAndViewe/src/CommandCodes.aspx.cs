@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace EvnoLor.ServerSideCatcherAndViewer
+{
+    public partial class CommandCodes : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void btnNewCommandCode_Click(object sender, EventArgs e)
+        {
+            DataClasses1DataContext dc = new DataClasses1DataContext();
+            CommandCode newCC = new CommandCode();
+            newCC.ShortName = "new topic";
+            newCC.Description = "(description goes here)";
+            dc.CommandCodes.InsertOnSubmit(newCC);
+            dc.SubmitChanges();
+            GridView1.DataBind();
+
+        }
+
+        protected void btnGenerateCSEnumeration_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("CommandCodeEnumeration.aspx");
+        }
+    }
+}

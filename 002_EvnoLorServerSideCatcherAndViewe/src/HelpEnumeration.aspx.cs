@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Text;
+
+namespace EvnoLor.ServerSideCatcherAndViewer
+{
+	public class HelpEnumeration : System.Web.UI.Page
+	{
+		protected TextBox TextBox1;
+
+		protected void Page_Load(object sender, EventArgs e)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("namespace EvnoLor.ClientSideLogger\n{\n\tpublic enum HelpTopicCodes\n\t{\n");
+			DataClasses1DataContext db = new DataClasses1DataContext();
+			var list = from p in db.HelpTopics
+						  select p;
+
+			foreach (HelpTopic topic in list)
+			{
+				// Each topic becomes one enum member whose value is its ID, so ShortName must
+				// already be a valid, unique C# identifier for the output to compile.
+				sb.Append("\t\t"+topic.ShortName+"="+topic.ID.ToString()+",\n");
+			}
+			// The final member keeps its trailing comma, which C# accepts inside an enum.
+			sb.Append("\n\t} ;\n}");
+			TextBox1.Text = sb.ToString();
+
+		}
+}
+}
