@@ -287,7 +287,7 @@ namespace EvnoLor.ClientSideLogger
 		public static void LogCommand(CommandCodes CommandID, CommandSourceCodes source, uint AdditionalCommandData)
 		{
 			// Same packing as dialogs: command id in the low 16 bits, source in the high 16.
-			// Example: EditCopy (13) from ToolbarButton (4) gives 13 + (4 << 16) = 262157. An id
+			// Example: EditCopy (14) from ToolbarButton (4) gives 14 + (4 << 16) = 262158. An id
 			// above 65535 would spill into the source bits.
 			uint tempdata = ((uint)CommandID) + (((uint)source) << 16);
 			Log(EventCodes.Command, tempdata, AdditionalCommandData);
