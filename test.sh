@@ -1,7 +1,10 @@
 #!/bin/sh
-# Builds everything and runs all the tests.
+# Builds everything, starts the site on a fresh database, runs all the tests and stops the site.
 set -e
 cd "$(dirname "$0")"
-dotnet build 001_EvnoLorClientSideLogger/example
-dotnet build tests
+for project in 001_EvnoLorClientSideLogger/example 002_EvnoLorServerSideCatcherAndViewe/src tests; do dotnet build $project; done
+rm -f 002_EvnoLorServerSideCatcherAndViewe/src/App_Data/evnolor.db
+setsid 002_EvnoLorServerSideCatcherAndViewe/start.sh &
+trap 'kill -- -$!' EXIT
+for i in $(seq 60); do curl -sf localhost:1681/HelpEnumeration.aspx >/dev/null && break; sleep 1; done
 xvfb-run -a dotnet test tests --no-build

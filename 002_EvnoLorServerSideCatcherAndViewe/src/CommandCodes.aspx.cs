@@ -28,5 +28,21 @@ namespace EvnoLor.ServerSideCatcherAndViewer
         {
             Response.Redirect("CommandCodeEnumeration.aspx");
         }
+
+        protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)
+        {
+            SaveCodeRow(GridView1, "CommandCodes", e);
+        }
+
+        /// <summary>
+        /// Saves an edited code row itself, since Mono's LinqDataSource can't update.
+        /// </summary>
+        internal static void SaveCodeRow(GridView grid, string table, GridViewUpdateEventArgs e)
+        {
+            new DataClasses1DataContext().ExecuteCommand("UPDATE " + table + " SET ShortName = {0}, Description = {1} WHERE ID = {2}",
+                e.NewValues["ShortName"], e.NewValues["Description"], e.Keys["ID"]);
+            e.Cancel = true;
+            grid.EditIndex = -1;
+        }
     }
 }

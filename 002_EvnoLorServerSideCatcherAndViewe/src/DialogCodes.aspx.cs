@@ -36,5 +36,9 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 		{
 			Response.Redirect("DialogCodeEnumeration.aspx");
 		}
+		protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)
+		{
+			CommandCodes.SaveCodeRow(GridView1, "DialogBoxCodes", e);
+		}
 }
 }

@@ -72,7 +72,8 @@ var top = from p in Data
 				ds.HelpUsageTable.AddHelpUsageTableRow(t.First().ShortName, count, ((double)count / (double)countParent * 100).ToString("00.0"),t.First().Description );
 				
 			}
-            Session["HelpUsageDataSet"] = ds;
+            // GridView1_Sorting shows this again, so only GridView1's data set is kept.
+            if (gr == GridView1) Session["HelpUsageDataSet"] = ds;
             ds.Tables[0].DefaultView.Sort = "#Accesses DESC";
             DataView viewToDisplay = ds.Tables[0].DefaultView;
             gr.AllowPaging = true;
