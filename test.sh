@@ -4,7 +4,9 @@ set -e
 cd "$(dirname "$0")"
 for project in 001_EvnoLorClientSideLogger/example 002_EvnoLorServerSideCatcherAndViewe/src tests; do dotnet build $project; done
 rm -f 002_EvnoLorServerSideCatcherAndViewe/src/App_Data/evnolor.db
+Xvfb :42 -ac &
+xvfb=$!
 setsid 002_EvnoLorServerSideCatcherAndViewe/start.sh &
-trap 'kill -- -$!' EXIT
+trap "kill $xvfb; kill -- -$!" EXIT
 for i in $(seq 60); do curl -sf localhost:1681/HelpEnumeration.aspx >/dev/null && break; sleep 1; done
-xvfb-run -a dotnet test tests --no-build
+DISPLAY=:42 dotnet test tests --no-build

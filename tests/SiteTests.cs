@@ -31,8 +31,10 @@ public class SiteTests
 	// Adds a code on a codes page, renames it in the grid and returns the enumeration generated.
 	static string AddRenameAndGenerate(string page, string newButton, string name)
 	{
-		var shown = Post(page, Get(page), newButton, "New");
-		int row = Regex.Matches(shown, "Edit\\$(\\d+)").Count - 1;
+		var shown = Get(page);
+		int row = Regex.Matches(shown, "Edit\\$").Count;
+		shown = Post(page, shown, newButton, "New");
+		Assert.Contains("Edit$" + row, shown);
 		shown = Post(page, shown, "__EVENTTARGET", "ctl00$ContentPlaceHolder1$GridView1", "__EVENTARGUMENT", "Edit$" + row);
 		var boxes = Regex.Matches(shown, "type=\"text\" value=\"[^\"]*\" name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
 		shown = Post(page, shown, "__EVENTTARGET", Regex.Match(shown, "__doPostBack\\('([^']+)',''\\)\">Update").Groups[1].Value,
