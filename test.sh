@@ -4,7 +4,8 @@ set -e
 cd "$(dirname "$0")"
 for project in 001_EvnoLorClientSideLogger/example 002_EvnoLorServerSideCatcherAndViewe/src tests; do dotnet build $project; done
 rm -f 002_EvnoLorServerSideCatcherAndViewe/src/App_Data/evnolor.db
-Xvfb :42 -ac &
+# -noreset: a server that resets when its last client leaves drops a client connecting meanwhile.
+Xvfb :42 -ac -noreset &
 xvfb=$!
 setsid 002_EvnoLorServerSideCatcherAndViewe/start.sh &
 trap "kill $xvfb; kill -- -$!" EXIT
