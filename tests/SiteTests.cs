@@ -91,15 +91,17 @@ public class SiteTests
 		using (var db = new SqliteConnection("Data Source=../../../../002_EvnoLorServerSideCatcherAndViewe/src/App_Data/evnolor.db"))
 		{
 			db.Open();
-			var user = Guid.NewGuid();
 			var insert = new SqliteCommand("INSERT INTO Users VALUES (@user, @date)", db);
-			for (int i = -2; i < topicAndMonthsAgo.Length; i += 2)
+			insert.Parameters.AddWithValue("@user", Guid.NewGuid());
+			var date = insert.Parameters.AddWithValue("@date", DateTime.Now.AddMonths(-installedMonthsAgo));
+			insert.ExecuteNonQuery();
+			insert.CommandText = "INSERT INTO HelpTopicAccesses (UserGUID, DateTimeEntered, HelpTopicReferenced, AdditionalData) VALUES (@user, @date, @topic, 0)";
+			var topic = insert.Parameters.AddWithValue("@topic", 0);
+			for (int i = 0; i < topicAndMonthsAgo.Length; i += 2)
 			{
-				insert.Parameters.AddWithValue("@user", user);
-				insert.Parameters.AddWithValue("@date", DateTime.Now.AddMonths(-(i < 0 ? installedMonthsAgo : topicAndMonthsAgo[i + 1])));
-				insert.Parameters.AddWithValue("@topic", i < 0 ? 0 : topicAndMonthsAgo[i]);
+				topic.Value = topicAndMonthsAgo[i];
+				date.Value = DateTime.Now.AddMonths(-topicAndMonthsAgo[i + 1]);
 				insert.ExecuteNonQuery();
-				insert.CommandText = "INSERT INTO HelpTopicAccesses (UserGUID, DateTimeEntered, HelpTopicReferenced, AdditionalData) VALUES (@user, @date, @topic, 0)";
 			}
 		}
 	}
