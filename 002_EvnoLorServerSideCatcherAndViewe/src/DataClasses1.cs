@@ -52,7 +52,7 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 	}
 
 	[Table(Name = "HelpTopics")]
-	public class HelpTopic
+	public class HelpTopic : ICode
 	{
 		[Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
 		[Column] public string ShortName { get; set; }

@@ -10,7 +10,7 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			TextBox1.Text = CommandCodeEnumeration.Enumeration("DialogCodes", new DataClasses1DataContext().DialogBoxCodes);
+			TextBox1.Text = HelpEnumeration.Enumeration("DialogCodes", new DataClasses1DataContext().DialogBoxCodes);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
@@ -16,13 +17,17 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			StringBuilder sb = new StringBuilder();
-			sb.Append("namespace EvnoLor.ClientSideLogger\n{\n\tpublic enum HelpTopicCodes\n\t{\n");
-			DataClasses1DataContext db = new DataClasses1DataContext();
-			var list = from p in db.HelpTopics
-						  select p;
+			TextBox1.Text = Enumeration("HelpTopicCodes", new DataClasses1DataContext().HelpTopics);
+		}
 
-			foreach (HelpTopic topic in list)
+		/// <summary>
+		/// The client's C# enum of the codes; the command and dialog enumerations are made here too.
+		/// </summary>
+		internal static string Enumeration(string name, IEnumerable<ICode> codes)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("namespace EvnoLor.ClientSideLogger\n{\n\tpublic enum " + name + "\n\t{\n");
+			foreach (ICode topic in codes)
 			{
 				// Each topic becomes one enum member whose value is its ID, so ShortName must
 				// already be a valid, unique C# identifier for the output to compile.
@@ -30,8 +35,7 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 			}
 			// The final member keeps its trailing comma, which C# accepts inside an enum.
 			sb.Append("\n\t} ;\n}");
-			TextBox1.Text = sb.ToString();
-
+			return sb.ToString();
 		}
 }
 }
