@@ -86,7 +86,7 @@ var top = from p in Data
         protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
             HelpUsageDataSet ds = (HelpUsageDataSet)Session["HelpUsageDataSet"];
-            ds.Tables[0].DefaultView.Sort = "#Accesses DESC";
+            ds.Tables[0].DefaultView.Sort = e.SortExpression;
             DataView viewToDisplay = ds.Tables[0].DefaultView;
             GridView1.DataSource = viewToDisplay;
             GridView1.DataBind();
