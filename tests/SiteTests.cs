@@ -88,7 +88,7 @@ public class SiteTests
 	// Stores a user installed so many months ago, with accesses to help topics so many months ago.
 	static void StoreUser(int installedMonthsAgo, params int[] topicAndMonthsAgo)
 	{
-		using (var db = new SqliteConnection("Data Source=../../../../002_EvnoLorServerSideCatcherAndViewe/src/App_Data/evnolor.db"))
+		using (var db = new SqliteConnection("Data Source=../../../../EvnoLor.ServerSideCatcherAndViewer/src/App_Data/evnolor.db"))
 		{
 			db.Open();
 			var insert = new SqliteCommand("INSERT INTO Users VALUES (@user, @date)", db);
