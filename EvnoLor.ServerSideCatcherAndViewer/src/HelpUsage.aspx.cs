@@ -31,8 +31,8 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 			GroupAndDisplayHelpTopics(GridView1, data);
 
             int maxUserExperience=Convert.ToInt32(txtUserMaxExperience.Text);
-            var data2 = from HelpTopicAccess p1 in data
-                       join User u in (from u in dc.Users
+            var data2 = from p1 in data
+                       join u in (from u in dc.Users
                                        where u.InstallationDate > DateTime.Now.AddMonths(-maxUserExperience)
                                        select u)
                        on p1.UserGUID equals u.GUID
@@ -40,8 +40,8 @@ namespace EvnoLor.ServerSideCatcherAndViewer
             GroupAndDisplayHelpTopics(GridView2, data2);
 			
 						int minUserExperience=Convert.ToInt32(txtUserMinExperience.Text);
-            var data3 = from HelpTopicAccess p1 in data
-                       join User u in (from u in dc.Users
+            var data3 = from p1 in data
+                       join u in (from u in dc.Users
                                        where u.InstallationDate < DateTime.Now.AddMonths(-minUserExperience)
                                        select u)
                        on p1.UserGUID equals u.GUID
@@ -66,10 +66,9 @@ var top = from p in Data
 			
 			foreach (var topic in top)
 			{
-				var topic2 = topic;
 				int count = topic.Count();
-				var t = from p in dc.HelpTopics where p.ID == topic2.First().HelpTopicReferenced select p;
-				ds.HelpUsageTable.AddHelpUsageTableRow(t.First().ShortName, count, ((double)count / (double)countParent * 100).ToString("00.0"),t.First().Description );
+				var t = from p in dc.HelpTopics where p.ID == topic.First().HelpTopicReferenced select p;
+				ds.HelpUsageTable.AddHelpUsageTableRow(t.First().ShortName, count, ((double)count / countParent * 100).ToString("00.0"),t.First().Description );
 				
 			}
             // GridView1_Sorting shows this again, so only GridView1's data set is kept.
