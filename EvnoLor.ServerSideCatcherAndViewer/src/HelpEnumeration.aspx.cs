@@ -27,11 +27,11 @@ namespace EvnoLor.ServerSideCatcherAndViewer
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append("namespace EvnoLor.ClientSideLogger\n{\n\tpublic enum " + name + "\n\t{\n");
-			foreach (ICode topic in codes)
+			foreach (ICode code in codes)
 			{
-				// Each topic becomes one enum member whose value is its ID, so ShortName must
+				// Each code becomes one enum member whose value is its ID, so ShortName must
 				// already be a valid, unique C# identifier for the output to compile.
-				sb.Append("\t\t"+topic.ShortName+"="+topic.ID.ToString()+",\n");
+				sb.Append("\t\t"+code.ShortName+"="+code.ID.ToString()+",\n");
 			}
 			// The final member keeps its trailing comma, which C# accepts inside an enum.
 			sb.Append("\n\t} ;\n}");
