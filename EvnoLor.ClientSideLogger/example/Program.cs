@@ -4,9 +4,9 @@ using System;
 using System.Windows.Forms;
 using EvnoLor.ClientSideLogger;
 
-class PageSetupDialog : DialogFormLoggerBase
+class PageSetupForm : DialogFormLoggerBase
 {
-	public PageSetupDialog()
+	public PageSetupForm()
 	{
 		Text = "Page setup (F1: help)";
 		DialogCode = DialogCodes.PageSetup;
@@ -31,7 +31,7 @@ static class Program
 		var toolbar = new ToolStrip();
 		toolbar.Items.Add(new ToolStripButtonLogger { Text = "Copy", CommandCode = CommandCodes.EditCopy });
 		var pageSetup = new ButtonLogger { Text = "Page setup...", CommandCode = CommandCodes.FilePageSetup, AdditionalButtonData = 1, Top = 60, Width = 120 };
-		pageSetup.Click += (s, e) => new PageSetupDialog().ShowDialog(form);
+		pageSetup.Click += (s, e) => new PageSetupForm().ShowDialog(form);
 		form.Controls.AddRange(new Control[] { pageSetup, toolbar, new MenuStrip { Items = { file } } });
 		form.FormClosed += (s, e) => Logger.TerminateAndUpload();
 		Application.Run(form);
